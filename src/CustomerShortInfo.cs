@@ -111,9 +111,8 @@ namespace VisuPress.CoreTypes
           utcOffset = TimeSpan.FromHours((Double.Parse(strUTCOffsetHours) * -1)) + TimeSpan.FromMinutes((Double.Parse(strUTCOffsetMinutes) * -1));
         }
 
-        // The milliseconds give a UTC wall time that is then labelled with the offset; the clock
-        // time is not shifted by it.
-        var date = new DateTimeOffset(DateTimeOffset.FromUnixTimeMilliseconds(Int64.Parse(strAux)).DateTime, utcOffset);
+        // The milliseconds give the instant in UTC; the offset only tells the zone it is shown in.
+        var date = DateTimeOffset.FromUnixTimeMilliseconds(Int64.Parse(strAux)).ToOffset(utcOffset);
         // Round-tripping through "O" lets DateTime.Parse apply the offset, converting the result
         // to local time.
         strDateTime = date.ToString("O");
