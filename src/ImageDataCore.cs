@@ -131,7 +131,8 @@ namespace VisuPress.CoreTypes
         int imageHeight = 0;
         // The file is decoded once only to read its size; an unreadable image throws and the
         // method returns false.
-        using (Bitmap bmp = new Bitmap(System.Drawing.Image.FromFile(strImageFilepath))) {
+        using (System.Drawing.Image img = System.Drawing.Image.FromFile(strImageFilepath))
+        using (Bitmap bmp = new Bitmap(img)) {
           imageWidth = bmp.Width;
           imageHeight = bmp.Height;
         }
@@ -257,7 +258,9 @@ namespace VisuPress.CoreTypes
         using (MemoryStream ms = new MemoryStream(tempArray)) {
           // Save without a format argument picks the encoder from the decoded image, not from the
           // file extension.
-          System.Drawing.Image.FromStream(ms).Save(strImageFilepath);
+          using (System.Drawing.Image img = System.Drawing.Image.FromStream(ms)) {
+            img.Save(strImageFilepath);
+          }
         }
         // Check the returncode.
         if (System.IO.File.Exists(strImageFilepath)) {

@@ -11,7 +11,7 @@ namespace VisuPress.CoreTypes
   /// Left and right shoe size codes, with -1 meaning not set, and a text form "left/right" raising
   /// change notifications.
   /// </summary>
-  public class ShoeSizeCodes
+  public class ShoeSizeCodes : INotifyPropertyChanged
   {
     public event PropertyChangedEventHandler PropertyChanged;
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using VisuPress.CoreTypes;
 using Xunit;
 
@@ -11,7 +12,7 @@ namespace VisuPressBaseComponents.Tests
     {
       var codes = new ShoeSizeCodes();
       var aChanged = new List<string>();
-      codes.PropertyChanged += (sender, e) => aChanged.Add(e.PropertyName);
+      Assert.IsAssignableFrom<INotifyPropertyChanged>(codes).PropertyChanged += (sender, e) => aChanged.Add(e.PropertyName);
 
       codes.ShoeSizeCodesText = "37-38/41-42";
 
