@@ -82,12 +82,12 @@ namespace VisuPress.CoreTypes
         // With no '+' the offset is treated as negative, and also when there is no offset at all;
         // zero hours and minutes keep that harmless.
         if (nPos == -1) {
-          int nPostAux = strAux.LastIndexOf("-");
+          int nPosAux = strAux.LastIndexOf("-");
           bNegative = true;
           // Position 0 is skipped so a leading minus on negative milliseconds is not read as an
           // offset sign.
-          if (nPostAux > 0) {
-            nPos = nPostAux;
+          if (nPosAux > 0) {
+            nPos = nPosAux;
           }
         }
 

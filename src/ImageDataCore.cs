@@ -177,14 +177,14 @@ namespace VisuPress.CoreTypes
         byte[] imageBytes = null;
         string strBase64Data = null;
 
-        using (System.Drawing.Image imageFromFile = System.Drawing.Image.FromStream(imageStream)) {
-          imageWidth = imageFromFile.Width;
-          imageHeight = imageFromFile.Height;
-          if (imageFromFile.RawFormat.Equals(System.Drawing.Imaging.ImageFormat.Jpeg)) {
+        using (System.Drawing.Image imageFromStream = System.Drawing.Image.FromStream(imageStream)) {
+          imageWidth = imageFromStream.Width;
+          imageHeight = imageFromStream.Height;
+          if (imageFromStream.RawFormat.Equals(System.Drawing.Imaging.ImageFormat.Jpeg)) {
             strImageFormat = "JPG";
-          } else if (imageFromFile.RawFormat.Equals(System.Drawing.Imaging.ImageFormat.Png)) {
+          } else if (imageFromStream.RawFormat.Equals(System.Drawing.Imaging.ImageFormat.Png)) {
             strImageFormat = "PNG";
-          } else if (imageFromFile.RawFormat.Equals(System.Drawing.Imaging.ImageFormat.Bmp)) {
+          } else if (imageFromStream.RawFormat.Equals(System.Drawing.Imaging.ImageFormat.Bmp)) {
             strImageFormat = "BMP";
           }
           // ToArray returns the whole buffer regardless of the stream's current position.

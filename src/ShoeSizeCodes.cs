@@ -114,9 +114,9 @@ namespace VisuPress.CoreTypes
             }
 
             int nAuxInt;
-            PlantaPressVariants strAuxRight = ConvertStringToPlantaPressVariant(aAux[1]);
-            if (strAuxRight != PlantaPressVariants.Unknown) {
-              nShoeSizeCodeRight = (int)strAuxRight;
+            PlantaPressVariants ppvAuxRight = ConvertStringToPlantaPressVariant(aAux[1]);
+            if (ppvAuxRight != PlantaPressVariants.Unknown) {
+              nShoeSizeCodeRight = (int)ppvAuxRight;
             } else if (int.TryParse(aAux[1], out nAuxInt)) {
               nShoeSizeCodeRight = nAuxInt;
             }
