@@ -28,8 +28,7 @@ namespace VisuPress.CoreTypes
 
     private byte[] StringToByteArray(string strInput)
     {
-      byte[] aByteArray = new ASCIIEncoding().GetBytes(strInput);
-      return aByteArray;
+      return new ASCIIEncoding().GetBytes(strInput);
     }
   }
 }

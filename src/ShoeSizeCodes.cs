@@ -61,14 +61,14 @@ namespace VisuPress.CoreTypes
         } else if (ShoeSizeCodeLeft != -1 && ShoeSizeCodeRight == -1) {
           try {
             strAuxLeft = ((PlantaPressVariants)ShoeSizeCodeLeft).Stringified();
-          } catch (Exception ex) {
+          } catch (Exception) {
             strAuxLeft = ShoeSizeCodeLeft.ToString();
           }
           strAuxRight = strAuxLeft;
         } else if (ShoeSizeCodeLeft == -1 && ShoeSizeCodeRight != -1) {
           try {
             strAuxRight = ((PlantaPressVariants)ShoeSizeCodeRight).Stringified();
-          } catch (Exception ex) {
+          } catch (Exception) {
             strAuxRight = ShoeSizeCodeRight.ToString();
           }
           strAuxLeft = strAuxRight;
@@ -76,7 +76,7 @@ namespace VisuPress.CoreTypes
           try {
             strAuxLeft = ((PlantaPressVariants)ShoeSizeCodeLeft).Stringified();
             strAuxRight = ((PlantaPressVariants)ShoeSizeCodeRight).Stringified();
-          } catch (Exception ex) {
+          } catch (Exception) {
             // One failing side makes both fall back to plain numbers, to keep the pair in the same
             // form.
             strAuxLeft = ShoeSizeCodeLeft.ToString();
